@@ -1,0 +1,54 @@
+// Plays the game through the example's host, each run in its own temporary data folder.
+using System;
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+public sealed class Play : IDisposable
+{
+    readonly StringWriter output = new StringWriter();
+    public readonly string Data = Directory.CreateTempSubdirectory("play").FullName;
+
+    /// The offline mirror of the web, found above the test binary.
+    public static string Mirror
+    {
+        get
+        {
+            DirectoryInfo d = new DirectoryInfo(AppContext.BaseDirectory);
+            while (!Directory.Exists(Path.Combine(d.FullName, "stubs", "www"))) d = d.Parent;
+            return Path.Combine(d.FullName, "stubs", "www");
+        }
+    }
+
+    /// Starts the game at the home screen with the game's progress and, when given, a mirror and a seed.
+    public Play(int progress = 0, string www = null, int seed = 1)
+    {
+        Environment.SetEnvironmentVariable("UNITY_DATA_PATH", Data);
+        Environment.SetEnvironmentVariable("UNITY_WWW_ROOT", www);
+        MyCommon._CreatedGlobalOBJ = false;
+        MyCommon.playingGame = 0;
+        MyUtils._ChanceToShowAd = 0;
+        UnityEngine.Random.InitState(seed);
+        Engine.Out = output;
+        Engine.Reset();
+        if (progress > 0) MyUtils.UpdateSaveInt(MyUtils._ProgressOfGame, progress);
+        Host.Start();
+    }
+
+    /// Runs the commands and returns what they printed.
+    public string Do(params string[] commands)
+    {
+        int start = output.GetStringBuilder().Length;
+        foreach (string c in commands) Host.Do(c);
+        return output.ToString().Substring(start);
+    }
+
+    public void Dispose()
+    {
+        Engine.Out = Console.Out;
+        Environment.SetEnvironmentVariable("UNITY_WWW_ROOT", null);
+        Directory.Delete(Data, true);
+    }
+}
