@@ -9,7 +9,8 @@ using Xunit;
 public sealed class Play : IDisposable
 {
     readonly StringWriter output = new StringWriter();
-    public readonly string Data = Directory.CreateTempSubdirectory("play").FullName;
+    public readonly string Data;
+    readonly bool own;
 
     /// The offline mirror of the web, found above the test binary.
     public static string Mirror
@@ -22,9 +23,12 @@ public sealed class Play : IDisposable
         }
     }
 
-    /// Starts the game at the home screen with the game's progress and, when given, a mirror and a seed.
-    public Play(int progress = 0, string www = null, int seed = 1)
+    /// Starts the game at the home screen with the game's progress and, when given, a mirror, a seed
+    /// and the data folder of an earlier run.
+    public Play(int progress = 0, string www = null, int seed = 1, string data = null)
     {
+        own = data == null;
+        Data = data ?? Directory.CreateTempSubdirectory("play").FullName;
         Environment.SetEnvironmentVariable("UNITY_DATA_PATH", Data);
         Environment.SetEnvironmentVariable("UNITY_WWW_ROOT", www);
         MyCommon._CreatedGlobalOBJ = false;
@@ -49,6 +53,6 @@ public sealed class Play : IDisposable
     {
         Engine.Out = Console.Out;
         Environment.SetEnvironmentVariable("UNITY_WWW_ROOT", null);
-        Directory.Delete(Data, true);
+        if (own) Directory.Delete(Data, true);
     }
 }
