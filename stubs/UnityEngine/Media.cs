@@ -141,8 +141,9 @@ namespace UnityEngine
 
         public static void Save()
         {
-            File.WriteAllLines(file, Values.Select(kv => (kv.Value is int ? "i\t" : "s\t") + Uri.EscapeDataString(kv.Key) + "\t"
-                + (kv.Value is int ? kv.Value.ToString() : Uri.EscapeDataString((string)kv.Value))));
+            string[] lines = Values.Select(kv => (kv.Value is int ? "i\t" : "s\t") + Uri.EscapeDataString(kv.Key) + "\t"
+                + (kv.Value is int ? kv.Value.ToString() : Uri.EscapeDataString((string)kv.Value))).ToArray();
+            File.WriteAllLines(file, lines);
         }
     }
 
