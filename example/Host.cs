@@ -33,6 +33,7 @@ public static class Host
         if (w[0] == "quit") { Engine.quit = true; return; }
         Engine.Safe(() => Command(w, line));
         Engine.Frame();
+        if (Engine.SceneLoading) Engine.Frame();
     }
 
     static void Command(string[] w, string line)

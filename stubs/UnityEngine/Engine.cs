@@ -63,6 +63,8 @@ namespace UnityEngine
             try { return build(); } finally { buildingAssets = false; }
         }
 
+        public static bool SceneLoading { get { return pendingScene != null; } }
+
         public static void Key(KeyCode key) { keysDown.Add(key); }
         public static void Tap() { mouseDown = true; }
         public static void Tilt(Vector3 a) { acceleration = a; }
