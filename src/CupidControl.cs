@@ -177,6 +177,7 @@ public class CupidControl : MonoBehaviour {
 		CFX_SpawnSystem.GetNextObject(reachFX,true);
 
 		GetComponent<AudioSource> ().clip	=	soundFX [3];
+		GetComponent<AudioSource> ().Play ();
 
 		_Stages [currentStage].SetActive (false);
 
