@@ -10,7 +10,7 @@ using UnityEngine.UI;
 
 public static class Host
 {
-    public static void Start()
+    public static void Start(string scene = "Home")
     {
         Engine.Reset();
         Engine.AddScene("Home", Scenes.Home);
@@ -21,7 +21,7 @@ public static class Host
         Engine.AddScene("LEV4", Scenes.HM);
         Engine.AddScene("LEV5", Scenes.PS);
         Engine.AddScene("LEV6", Scenes.Trick);
-        SceneManager.LoadScene(0);
+        SceneManager.LoadScene(scene);
         Engine.Frame();
     }
 

@@ -22,8 +22,8 @@ public sealed class Play : IDisposable
         }
     }
 
-    /// Starts the game at the home screen with the game's progress and, when given, a mirror and a seed.
-    public Play(int progress = 0, string www = null, int seed = 1)
+    /// Starts the game at the home screen (or the scene given) with the game's progress and, when given, a mirror and a seed.
+    public Play(int progress = 0, string www = null, int seed = 1, string scene = "Home")
     {
         Environment.SetEnvironmentVariable("UNITY_DATA_PATH", Data);
         Environment.SetEnvironmentVariable("UNITY_WWW_ROOT", www);
@@ -34,7 +34,7 @@ public sealed class Play : IDisposable
         Engine.Out = output;
         Engine.Reset();
         if (progress > 0) MyUtils.UpdateSaveInt(MyUtils._ProgressOfGame, progress);
-        Host.Start();
+        Host.Start(scene);
     }
 
     /// Runs the commands and returns what they printed.
