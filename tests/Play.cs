@@ -23,9 +23,9 @@ public sealed class Play : IDisposable
         }
     }
 
-    /// Starts the game at the home screen with the game's progress and, when given, a mirror, a seed
-    /// and the data folder of an earlier run.
-    public Play(int progress = 0, string www = null, int seed = 1, string data = null)
+    /// Starts the game at the home screen (or the scene given) with the game's progress and, when
+    /// given, a mirror, a seed and the data folder of an earlier run.
+    public Play(int progress = 0, string www = null, int seed = 1, string data = null, string scene = "Home")
     {
         own = data == null;
         Data = data ?? Directory.CreateTempSubdirectory("play").FullName;
@@ -38,7 +38,7 @@ public sealed class Play : IDisposable
         Engine.Out = output;
         Engine.Reset();
         if (progress > 0) MyUtils.UpdateSaveInt(MyUtils._ProgressOfGame, progress);
-        Host.Start();
+        Host.Start(scene);
     }
 
     /// Runs the commands and returns what they printed.
