@@ -46,7 +46,9 @@ public static class Build
     public static CanvasScaler Stage()
     {
         Obj<Camera>("Main Camera");
-        return Obj<CanvasScaler>("Canvas");
+        CanvasScaler canvas = Obj<CanvasScaler>("Canvas");
+        canvas.referenceResolution = new Vector2(960, 640);
+        return canvas;
     }
 
     /// The shared stage picker item: StageItem, a Button to PickMe and its number.

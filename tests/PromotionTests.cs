@@ -76,7 +76,7 @@ public class PromotionTests
             Assert.DoesNotContain("ad", p.Do("send Adnetworks callShowAd 1"));
             Assert.Contains("ad interstitial", p.Do("wait 1.5"));
             Assert.Contains("ad rewarded", p.Do("send Adnetworks PlayRewardVideo"));
-            Assert.DoesNotContain("error", p.Do("send Adnetworks CheckRewardVideo"));
+            Assert.True(UnityEngine.GameObject.Find(MyCommon._AdObjectName).GetComponent<AdsNetwork>().CheckRewardVideo());
         }
     }
 }

@@ -74,7 +74,7 @@ namespace UnityEngine.UI
 
     public class CanvasScaler : MonoBehaviour
     {
-        public Vector2 referenceResolution = new Vector2(960, 640);
+        public Vector2 referenceResolution = new Vector2(800, 600);
     }
 }
 
