@@ -25,14 +25,13 @@ public static class Build
         return t;
     }
 
-    /// An object with an Image and a Button wired to onClick, and a child Text when text is given.
-    public static Button Btn(string name, GameObject parent, UnityAction onClick, string text = null)
+    /// An object with an Image and a Button wired to onClick.
+    public static Button Btn(string name, GameObject parent, UnityAction onClick)
     {
         GameObject g = Obj(name, parent);
         g.AddComponent<Image>();
         Button b = g.AddComponent<Button>();
         if (onClick != null) b.onClick.AddListener(onClick);
-        if (text != null) Label("Text", g, text);
         return b;
     }
 

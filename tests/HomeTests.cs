@@ -5,9 +5,9 @@ using Xunit;
 
 public class HomeTests
 {
-    const string Unlock7 = "click Unlock";
+    const string Unlock = "click Unlock";
 
-    static string[] UnlockAll() { return Enumerable.Repeat(Unlock7, 7).ToArray(); }
+    static string[] UnlockAll() { return Enumerable.Repeat(Unlock, 7).ToArray(); }
 
     [Fact]
     public void LockedLevelsOpenAfterTheUnlockAndStaySaved()
@@ -23,7 +23,7 @@ public class HomeTests
         using (Play p = new Play())
         {
             Assert.DoesNotContain("scene Home", p.Do(UnlockAll().Take(6).ToArray()));
-            Assert.Contains("scene Home", p.Do(Unlock7));
+            Assert.Contains("scene Home", p.Do(Unlock));
             Assert.Equal(6, MyUtils.GetProgressOfTheGame());
             Assert.DoesNotContain("alpha", p.Do("show"));
             Assert.Single(Engine.All(), g => g.name == MyCommon._PromoObjectName);

@@ -42,7 +42,6 @@ public static partial class Scenes
             PL_Trigger wall = Obj<PL_Trigger>("Wall", st.gameObject);
             Trigger(wall.gameObject);
             wall.correctOnes = new[] { cupid.theORB };
-            wall._EVEnterCorrect = new UnityEvent();
             wall._EVEnterCorrect.AddListener(st.BallHit);
             GameObject goal = Obj("Goal", st.gameObject);
             Trigger(goal);
@@ -56,7 +55,6 @@ public static partial class Scenes
         {
             LiteTrigger t = g.AddComponent<LiteTrigger>();
             t.correctName = "ORB";
-            t._EVEnterCorrect = new UnityEvent();
             t._EVEnterCorrect.AddListener(onCorrect);
         }
     }

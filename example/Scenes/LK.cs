@@ -1,6 +1,5 @@
 // The scene LEV2, as the scene file would hold it.
 using UnityEngine;
-using UnityEngine.Events;
 using UnityEngine.UI;
 using static Build;
 
@@ -72,7 +71,6 @@ public static partial class Scenes
         PL_Trigger hole = Obj<PL_Trigger>("Hole", objs);
         hole.gameObject.AddComponent<Collider2D>().isTrigger = true;
         hole.correctOnes = drop._ORBs;
-        hole._EVEnterCorrect = new UnityEvent();
         hole._EVEnterCorrect.AddListener(drop.BallReached);
         Obj<Collider2D>("Peg", objs);
     }

@@ -38,19 +38,10 @@ public static class TrickLevels
         () => Shake("Get the ketchup out", "Turn the phone upside down and shake it", 2),
     };
 
-    /// A component with its UnityEvents made, as the inspector serializes them.
-    static T Add<T>(GameObject g) where T : Component, new()
-    {
-        T c = g.AddComponent<T>();
-        foreach (var f in typeof(T).GetFields())
-            if (f.FieldType == typeof(UnityEvent)) f.SetValue(c, new UnityEvent());
-        return c;
-    }
-
     /// The level root: its question and its hidden solution.
     static TrickLevel Lv(string q, string sol)
     {
-        TrickLevel lv = Add<TrickLevel>(Obj("LV"));
+        TrickLevel lv = Obj<TrickLevel>("LV");
         Label("Question", lv.gameObject, q);
         lv.mySolution = Label("mySolution", lv.gameObject, sol).gameObject;
         lv.mySolution.SetActive(false);
@@ -62,7 +53,7 @@ public static class TrickLevels
     static PL_CondiTap Tap(TrickLevel lv, string name)
     {
         Button b = Btn(name, lv.gameObject, null);
-        PL_CondiTap c = Add<PL_CondiTap>(b.gameObject);
+        PL_CondiTap c = b.gameObject.AddComponent<PL_CondiTap>();
         b.onClick.AddListener(c.TapMe);
         c._SucessTap.AddListener(Done(lv));
         c._FailTap.AddListener(lv.AWrongAction);
@@ -72,7 +63,7 @@ public static class TrickLevels
     /// Something a player drags; a kinematic body so that its trigger contacts count.
     static PL_Drag Item(TrickLevel lv, string name, float x)
     {
-        PL_Drag d = Add<PL_Drag>(Obj<Image>(name, lv.gameObject).gameObject);
+        PL_Drag d = Obj<Image>(name, lv.gameObject).gameObject.AddComponent<PL_Drag>();
         d.gameObject.AddComponent<Collider2D>();
         d.gameObject.AddComponent<Rigidbody2D>().isKinematic = true;
         d.transform.anchoredPosition = d.pstToGetBack = new Vector2(x, -2);
@@ -89,7 +80,7 @@ public static class TrickLevels
 
     static PL_Touching Hold(TrickLevel lv, string name, UnityAction<bool> to)
     {
-        PL_Touching h = Add<PL_Touching>(Obj<Image>(name, lv.gameObject).gameObject);
+        PL_Touching h = Obj<Image>(name, lv.gameObject).gameObject.AddComponent<PL_Touching>();
         h._EVMouseDown.AddListener(() => to(true));
         h._EVMouseUp.AddListener(() => to(false));
         return h;
@@ -97,7 +88,7 @@ public static class TrickLevels
 
     static void UpsideDown(TrickLevel lv, UnityAction<bool> to)
     {
-        PL_Rotation r = Add<PL_Rotation>(lv.gameObject);
+        PL_Rotation r = lv.gameObject.AddComponent<PL_Rotation>();
         r._TriggerUpsideDown.AddListener(() => to(true));
         r._TriggerNormal.AddListener(() => to(false));
     }
@@ -136,7 +127,7 @@ public static class TrickLevels
     static GameObject Answer(string q, string sol, string res, string hint)
     {
         TrickLevel lv = Lv(q, sol);
-        PL_Input ip = Add<PL_Input>(lv.gameObject);
+        PL_Input ip = lv.gameObject.AddComponent<PL_Input>();
         ip.theRes = res;
         ip.theIP = Obj<InputField>("Answer", lv.gameObject);
         Btn("Submit", lv.gameObject, ip.ClickSubmit);
@@ -149,7 +140,7 @@ public static class TrickLevels
     static GameObject Count(string q, string sol, int n)
     {
         TrickLevel lv = Lv(q, sol);
-        PL_TapCount tc = Add<PL_TapCount>(lv.gameObject);
+        PL_TapCount tc = lv.gameObject.AddComponent<PL_TapCount>();
         lv.gameObject.AddComponent<AudioSource>().clip = Clip("drum");
         tc._TargetAmount = n;
         tc.theTalk = Label("Talk", lv.gameObject);
@@ -164,7 +155,7 @@ public static class TrickLevels
     static GameObject Order(string q, string sol, bool still, string shown, string order)
     {
         TrickLevel lv = Lv(q, sol);
-        PL_TapOrder to = Add<PL_TapOrder>(lv.gameObject);
+        PL_TapOrder to = lv.gameObject.AddComponent<PL_TapOrder>();
         lv.gameObject.AddComponent<AudioSource>().clip = Clip("tap");
         to.stillShowTheTapped = still;
         string[] n = shown.Split(' ');
@@ -189,13 +180,13 @@ public static class TrickLevels
         it._EventNotReach.AddListener(lv.AWrongAction);
         if (kind == 1)
         {
-            LiteTrigger lt = Add<LiteTrigger>(t);
+            LiteTrigger lt = t.AddComponent<LiteTrigger>();
             lt.correctName = item;
             lt._EVEnterCorrect.AddListener(Done(lv));
         }
         else
         {
-            PL_Trigger tr = Add<PL_Trigger>(t);
+            PL_Trigger tr = t.AddComponent<PL_Trigger>();
             tr.correctOnes = new[] { it.gameObject };
             tr._EVEnterWrong.AddListener(lv.AWrongAction);
         }
@@ -210,13 +201,13 @@ public static class TrickLevels
     {
         TrickLevel lv = Lv(q, sol);
         PL_MultiDrag md = lv.gameObject.AddComponent<PL_MultiDrag>();
-        PL_MultiCondi mc = Add<PL_MultiCondi>(lv.gameObject);
+        PL_MultiCondi mc = lv.gameObject.AddComponent<PL_MultiCondi>();
         md.onlyMoveWhenAllTouch = mc.scImmediately = true;
         mc._AmountOfCondi = 2;
         md.myItems = new[] { Item(lv, a, -1), Item(lv, b, 1) };
         foreach (PL_Drag d in md.myItems)
         {
-            Add<PL_Trigger>(Spot(lv, d.gameObject.name + "Spot", d.pstToGetBack.x * 6)).correctOnes = new[] { d.gameObject };
+            Spot(lv, d.gameObject.name + "Spot", d.pstToGetBack.x * 6).AddComponent<PL_Trigger>().correctOnes = new[] { d.gameObject };
             d._EventReach.AddListener(mc.MoreCondiMet);
             d._EventNotReach.AddListener(lv.AWrongAction);
         }
@@ -230,7 +221,7 @@ public static class TrickLevels
     static GameObject Pad(string q, string sol, string keys, string code, bool upside)
     {
         TrickLevel lv = Lv(q, sol);
-        PL_KeyPad kp = Add<PL_KeyPad>(lv.gameObject);
+        PL_KeyPad kp = lv.gameObject.AddComponent<PL_KeyPad>();
         kp.iDisplay = Label("Display", lv.gameObject, "_");
         kp.chaTalk = Label("Talk", lv.gameObject);
         kp.theCorrectInput = code;
@@ -250,7 +241,7 @@ public static class TrickLevels
     static GameObject Tilt(string q, string sol, Turn how)
     {
         TrickLevel lv = Lv(q, sol);
-        PL_Rotation r = Add<PL_Rotation>(lv.gameObject);
+        PL_Rotation r = lv.gameObject.AddComponent<PL_Rotation>();
         r.INeedToCheck = how;
         new[] { r._TriggerUpsideDown, r._Trigger90CCW, r._TriggerFaceDown }[(int)how].AddListener(Done(lv));
         return lv.gameObject;
@@ -260,7 +251,7 @@ public static class TrickLevels
     static GameObject Shake(string q, string sol, int how)
     {
         TrickLevel lv = Lv(q, sol);
-        PL_Shake s = Add<PL_Shake>(lv.gameObject);
+        PL_Shake s = lv.gameObject.AddComponent<PL_Shake>();
         s.delayToReEnable = 1;
         s.conditionMeet = how == 0;
         s._EVShakeDetect.AddListener(s.CheckShakeWithCondi);
@@ -275,7 +266,7 @@ public static class TrickLevels
     static GameObject Wait(string q, string sol, float secs)
     {
         TrickLevel lv = Lv(q, sol);
-        LiteMove bus = Add<LiteMove>(Obj<Image>("Bus", lv.gameObject).gameObject);
+        LiteMove bus = Obj<Image>("Bus", lv.gameObject).gameObject.AddComponent<LiteMove>();
         bus.transform.anchoredPosition = new Vector2(-9, 0);
         bus.theDestination = Vector2.zero;
         PL_CondiTap board = Tap(lv, "Board");

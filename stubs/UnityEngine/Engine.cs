@@ -140,7 +140,6 @@ namespace UnityEngine
         internal static void Destroy(Object obj)
         {
             if (!obj) return;
-            if (obj is Component comp) { comp.destroyed = true; comp.gameObject.components.Remove(comp); return; }
             GameObject g = (GameObject)obj;
             foreach (GameObject o in Tree(g).ToList())
             {

@@ -52,7 +52,7 @@ namespace UnityEngine
 
     public class Camera : Behaviour
     {
-        public float orthographicSize = 5;
+        internal const float orthographicSize = 5;
 
         public static Camera main { get { return Engine.All().Where(g => g.activeInHierarchy).Select(g => g.GetComponent<Camera>()).FirstOrDefault(c => c != null); } }
 
@@ -74,7 +74,7 @@ namespace UnityEngine
                 Camera cam = Camera.main;
                 if (!cam) return false;
                 Vector3 d = transform.position - cam.transform.position;
-                return Math.Abs(d.x) <= cam.halfWidth && Math.Abs(d.y) <= cam.orthographicSize;
+                return Math.Abs(d.x) <= cam.halfWidth && Math.Abs(d.y) <= Camera.orthographicSize;
             }
         }
     }
@@ -88,9 +88,9 @@ namespace UnityEngine
     {
         public Vector2 velocity;
         public bool isKinematic, simulated = true;
-        public float mass = 1;
 
-        public void AddForce(Vector2 force) { velocity = velocity + force * (0.02f / mass); }
+        /// Every body has a mass of 1.
+        public void AddForce(Vector2 force) { velocity = velocity + force * 0.02f; }
 
         internal void Step(float dt)
         {

@@ -58,6 +58,9 @@ namespace UnityEngine
         public T AddComponent<T>() where T : Component, new()
         {
             T c = new T { gameObject = this };
+            // As the serializer does, public UnityEvent fields are made, never left null.
+            foreach (FieldInfo f in typeof(T).GetFields())
+                if (typeof(Events.UnityEventBase).IsAssignableFrom(f.FieldType) && f.GetValue(c) == null) f.SetValue(c, Activator.CreateInstance(f.FieldType));
             components.Add(c);
             Engine.Refresh(this);
             return c;

@@ -48,10 +48,7 @@ namespace UnityEngine
         }
     }
 
-    public struct Vector4
-    {
-        public float x, y, z, w;
-    }
+    public struct Vector4 { }
 
     public struct Color
     {
