@@ -41,7 +41,11 @@ public static class Host
         switch (w[0])
         {
             case "show": Show(); break;
-            case "click": Click(w[1], w.Length > 2 ? int.Parse(w[2]) : 0); break;
+            case "click":
+                int n = 0;
+                bool numbered = w.Length > 2 && int.TryParse(w[^1], out n);
+                Click(numbered ? string.Join(" ", w, 1, w.Length - 2) : Rest(line, 1), n);
+                break;
             case "send": Find(w[1]).SendMessage(w[2], w.Length > 3 ? Arg(Rest(line, 3)) : null); break;
             case "tap": Engine.Tap(); break;
             case "key": Engine.Key(Enum.Parse<KeyCode>(w[1])); break;

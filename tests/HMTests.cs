@@ -72,12 +72,14 @@ public class HMTests
         using Play p = Stage(0, "1");
         string o = p.Do("click PitchStart");
         HMPitch pitch = Get<HMPitch>("Pitch");
+        Assert.InRange(pitch.theTimer.theScale.sizeDelta.x, 399, 400);
         int wrong = Array.FindIndex(pitch._ATxt, t => t.text != Heard(o)[0]);
         p.Do("click Pitch" + wrong);
         Assert.Equal(pitch._Clr[2], pitch._ABacks[wrong].color);
         Answer(p, "Pitch", pitch._ATxt, p.Do("wait 0.4"), true);
         Assert.Equal("correct: 1", pitch.correctTxt.text);
         Assert.DoesNotContain("_Fail", p.Do("wait 30", "show"));
+        Assert.InRange(pitch.theTimer.theScale.sizeDelta.x, 40, 60);
         Assert.Contains("_Fail", p.Do("wait 5", "show"));
         Assert.Equal(0, MyUtils.GetProgressOfTheLevel(4));
     }

@@ -23,7 +23,7 @@ public class MMTests
     static string AnswerRight(Play p, int stage)
     {
         string o = "";
-        for (int i = 0; i < 3; i++) o += p.Do("click Answer" + Right(stage), "wait 1.3");
+        for (int i = 0; i < 3; i++) o += p.Do("click " + MM.txtAnswers[Right(stage)].text, "wait 1.3");
         return o;
     }
 

@@ -96,7 +96,7 @@ public class TrickTests
         }
         using (Play p = new Play(scene: "LEV6"))
         {
-            string o = p.Do("wait 0.2", "pick PickLevel 1", "wait 0.2", "click Solution", "show");
+            string o = Run(p, "wait 0.2;click Counter*6;pick PickLevel 1;wait 0.2;click Solution;show");
             Assert.Contains("alert Can not open solution", o);
             Assert.DoesNotContain("mySolution", o);
             Assert.False(MyUtils.GetBool("TrickSolution1"));
@@ -107,9 +107,11 @@ public class TrickTests
     public void CounterAndPickerJumpStages()
     {
         using Play p = At(0);
-        Assert.DoesNotContain("_Complete", Run(p, "click Counter*5;show"));
-        string o = p.Do("click Counter", "show");
-        Assert.Contains("_Complete", o);
+        string o = Run(p, "click Counter*5;show");
+        Assert.DoesNotContain("_Complete", o);
+        Assert.DoesNotContain("PickLevel", o);
+        o = p.Do("click Counter", "show");
+        InOrder(o, "_Complete|PickLevel");
         Assert.DoesNotContain("(Clone)", o);
         o = p.Do("pick PickLevel 4", "wait 0.2", "show");
         InOrder(o, "STAGE 5|LV4(Clone)");

@@ -39,6 +39,7 @@ public static partial class Scenes
         t.txtCount = t.gameObject.AddComponent<Text>();
         t.theScale = Obj<Image>("TimeBar", t.gameObject).transform;
         t.theScale.sizeDelta = new Vector2(400, 20);
+        t.fullScale = 400;
 
         // Stage 2: three songs at once, pick their three names of six.
         HMCocktail c = hm.cControl = Obj<HMCocktail>("Cocktail", play, false);

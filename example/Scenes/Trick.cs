@@ -16,9 +16,9 @@ public static partial class Scenes
         ctrl.stCounter = counter.gameObject.AddComponent<Text>();
         ctrl._BTNsHelp = Obj("_BTNsHelp", ctrl._PlayUI);
         Btn("Solution", ctrl._BTNsHelp, ctrl.ClickSolution);
-        ctrl.drPickLevel = Obj<Dropdown>("PickLevel", ctrl._PlayUI);
-        ctrl.drPickLevel.onValueChanged.AddListener(v => ctrl.PickTestLevel());
         ctrl._Complete = Obj("_Complete", canvas);
+        ctrl.drPickLevel = Obj<Dropdown>("PickLevel", ctrl._Complete);
+        ctrl.drPickLevel.onValueChanged.AddListener(v => ctrl.PickTestLevel());
         ctrl._Loading = Obj("_Loading", canvas);
         ctrl._PlayArea = Obj("_PlayArea", canvas);
         for (int i = 0; i < TrickLevels.All.Length; i++)
