@@ -29,7 +29,7 @@ public static class Host
     {
         string[] w = line.Trim().Split(' ', StringSplitOptions.RemoveEmptyEntries);
         if (w.Length == 0) return;
-        if (w[0] == "wait") { Engine.Run(float.Parse(w[1], CultureInfo.InvariantCulture)); return; }
+        if (w[0] == "wait") { Engine.Safe(() => Engine.Run(F(w[1]))); return; }
         if (w[0] == "quit") { Engine.quit = true; return; }
         Engine.Safe(() => Command(w, line));
         Engine.Frame();
@@ -93,7 +93,7 @@ public static class Host
     {
         Button b = Engine.All().Where(g => g.activeInHierarchy).Select(g => g.GetComponent<Button>())
             .Where(x => x != null && x.enabled && x.interactable && (x.gameObject.name == name
-                || Engine.Tree(x.gameObject).Any(g => g.activeInHierarchy && g.GetComponent<Text>() != null && g.GetComponent<Text>().text == name)))
+                || Engine.Tree(x.gameObject).Any(g => g.activeInHierarchy && g.GetComponent<Text>() != null && g.GetComponent<Text>().text.Trim() == name)))
             .Skip(n).FirstOrDefault();
         if (b == null) throw new ArgumentException("no button " + name);
         b.onClick.Invoke();

@@ -1,4 +1,5 @@
-// The host's part: starts the game at the home screen and reads one command a line.
+// The host's part: starts the game at the home screen, reads one command a line and, as the app
+// quits, writes PlayerPrefs to disk.
 using System;
 using UnityEngine;
 
@@ -9,5 +10,6 @@ public static class Program
         Host.Start();
         string line;
         while (!Engine.quit && (line = Console.ReadLine()) != null) Host.Do(line);
+        PlayerPrefs.Save();
     }
 }

@@ -257,6 +257,7 @@ public class TrickControl : MonoBehaviour
         currentStage = drPickLevel.value;
 
         _Complete.SetActive(false);
+        _PlayArea.SetActive(true);
 
         StartCoroutine(LoadANewLevel());
 

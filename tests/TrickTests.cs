@@ -1,6 +1,9 @@
 // LEV6, the 25 trick puzzles: the job played from the home screen, each puzzle design solved, the
 // solution behind a rewarded ad, and the test picker.
+using System;
+using System.IO;
 using System.Linq;
+using UnityEngine;
 using Xunit;
 
 public class TrickTests
@@ -51,6 +54,7 @@ public class TrickTests
         InOrder(o, "STAGE 25|LV24(Clone)|audio wrong|audio right|_Complete");
         Assert.DoesNotContain("Solution", o);
         Assert.Equal(7, MyUtils.GetProgressOfTheGame());
+        InOrder(p.Do("pick PickLevel 0", "wait 0.2", "show"), "STAGE 1|LV0(Clone)");
         o = p.Do("key Escape", "wait 0.1", "click Level6", "wait 0.2", "show");
         Assert.Contains("_Complete", o);
         Assert.DoesNotContain("(Clone)", o);
@@ -93,6 +97,13 @@ public class TrickTests
             string o = p.Do("key Escape", "wait 0.1", "click Level6", "wait 0.2", "click Solution", "show");
             InOrder(o, "LV1(Clone)|mySolution");
             Assert.DoesNotContain("ad rewarded", o);
+        }
+        using (Play p = At(1))
+        {
+            Console.SetIn(new StringReader("click Level6\nwait 0.2\nclick Solution\nquit"));
+            Program.Main();
+            Engine.Reset();
+            Assert.True(MyUtils.GetBool("TrickSolution1"));
         }
         using (Play p = new Play(scene: "LEV6"))
         {
