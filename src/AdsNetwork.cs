@@ -18,6 +18,10 @@ public class AdsNetwork : MonoBehaviour {
 		Advertising.RewardedAdCompleted	+=	WatchedVideoRewarded;
 	}
 
+	void OnDestroy () {
+		Advertising.RewardedAdCompleted	-=	WatchedVideoRewarded;
+	}
+
 	public void	callShowAd(float del = 0f)
 	{
 		StartCoroutine (RunShowAd (del));	

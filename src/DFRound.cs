@@ -92,7 +92,7 @@ public class DFRound : MonoBehaviour
 				string	pLink	=	ptLinks[myStageID*2+i];
 
 
-				WWW	_SConnection	=	new	WWW (pLink);
+				using	WWW	_SConnection	=	new	WWW (pLink);
 
 
 				yield	return _SConnection;

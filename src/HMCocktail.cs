@@ -61,6 +61,7 @@ public class HMCocktail : MonoBehaviour
         roundCount = 0;
         songCount = 0;
         theScore = 0;
+        scoreText.text = "correct: " + theScore.ToString();
         StartCoroutine(MakeANewRound());
     }
 

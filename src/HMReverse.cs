@@ -40,6 +40,7 @@ public class HMReverse : MonoBehaviour
     {
         if (!imInit) LetInit();
         correctCount = 0;
+        correctTxt.text = "correct: " + correctCount.ToString();
         myPregame.SetActive(true);
         myPlayArea.SetActive(false);
         myUI.SetActive(true);

@@ -14,6 +14,10 @@ public class LiteTrigger : MonoBehaviour
         {
             if (_EVEnterCorrect != null) { _EVEnterCorrect.Invoke(); }
         }
+        else
+        {
+            if (_EVEnterWrong != null) { _EVEnterWrong.Invoke(); }
+        }
 
     }
 

@@ -102,7 +102,7 @@ public class MMControl : MonoBehaviour {
 
     IEnumerator LoadThePhoto()
     {
-        WWW _SConnection = new WWW(mLib.allLinks[currentStage]);
+        using WWW _SConnection = new WWW(mLib.allLinks[currentStage]);
 
         // Wait for download to complete
         yield return _SConnection;

@@ -24,7 +24,7 @@ public class MyAd : MonoBehaviour {
             showGame = MyUtils.GetSaveInt(theKey);
             if (showGame >= mp._IMGName.Length) showGame = 0;
 
-            if (mp._Photos[showGame] != null)
+            if (showGame < mp._Photos.Length && mp._Photos[showGame] != null)
             {
                 theBanner.sprite = mp._Photos[showGame];
                 theBanner.gameObject.SetActive(true);

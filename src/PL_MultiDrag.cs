@@ -25,6 +25,8 @@ public class PL_MultiDrag : MonoBehaviour {
     // Update is called once per frame
     void Update () {
 
+        if (!onlyMoveWhenAllTouch) return;
+
         if (AllItemIsTouching()) {
 
             foreach (PL_Drag pd in myItems) {

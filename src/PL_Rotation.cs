@@ -53,28 +53,23 @@ public class PL_Rotation : MonoBehaviour {
             #region Rotate90ccw
             else if (INeedToCheck == CheckingType.Degree90CCW) {
 
-                if (a.y <= 0.2f && a.y >= -0.2f) {
+                if (a.y <= 0.2f && a.y >= -0.2f && a.x <= -0.8f && a.x >= -1.2f) {
 
-                    if (a.x <= -0.8f && a.x >= -1.2f) {
+                    im90ccw = true;
 
-                        im90ccw = true;
+                    if (_Trigger90CCW != null) {
 
-                        if (_Trigger90CCW != null) {
-
-                            _Trigger90CCW.Invoke();
-                        }
-
-                    } else {
-
-                        im90ccw = false;
-
-                        if (_TriggerNormal != null) {
-
-                            _TriggerNormal.Invoke();
-                        }
-
+                        _Trigger90CCW.Invoke();
                     }
 
+                } else {
+
+                    im90ccw = false;
+
+                    if (_TriggerNormal != null) {
+
+                        _TriggerNormal.Invoke();
+                    }
 
                 }
             }

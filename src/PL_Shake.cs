@@ -100,6 +100,7 @@ public class PL_Shake : MonoBehaviour {
         if (toTurnOff) {
 
             delayToReEnable = 0f;
+            CancelInvoke("ReEnableDetect");
 
         }
 

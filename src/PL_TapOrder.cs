@@ -24,6 +24,8 @@ public class PL_TapOrder : MonoBehaviour
 
     public void anObjectTapped(GameObject thatOne)
     {
+        if (tapCount >= _CorrectOrder.Length) return;
+
         if (thatOne == _CorrectOrder[tapCount])
         {
             thatOne.SetActive(stillShowTheTapped);

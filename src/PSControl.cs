@@ -92,7 +92,7 @@ public class PSControl : MonoBehaviour {
 
         } else {
 
-            WWW _SConnection = new WWW(_PhotoLinks[currentStage]);
+            using WWW _SConnection = new WWW(_PhotoLinks[currentStage]);
 
             yield return _SConnection;
 
@@ -215,7 +215,7 @@ public class PSControl : MonoBehaviour {
 
         int m = 0;
 
-        int rowNumber = _ItemLetters.Length / _MaxLetterInLine + 1;
+        int rowNumber = (_ItemLetters.Length - 1) / _MaxLetterInLine + 1;
 
         float height = (rowNumber + 1) * sForItem;
 
@@ -245,7 +245,7 @@ public class PSControl : MonoBehaviour {
 
             } else {
 
-                letNumber = _ItemLetters.Length % _MaxLetterInLine;
+                letNumber = _ItemLetters.Length - i * _MaxLetterInLine;
             }
 
             GameObject kl = AnAvailablePoolItem(_PoolOfLine);

@@ -58,14 +58,15 @@ public class PromotionTests
     }
 
     [Fact]
-    public void OfflineThereIsNoBannerAndNoError()
+    public void OfflineOrWithNoPromotionsThereIsNoBannerAndNoError()
     {
-        using (Play p = new Play())
-        {
-            string output = p.Do(Reload.Prepend("wait 0.5").Append("show").ToArray());
-            Assert.DoesNotContain("Banner", output);
-            Assert.DoesNotContain("error", output);
-        }
+        foreach (string www in new[] { null, Mirror("[]") })
+            using (Play p = new Play(www: www))
+            {
+                string output = p.Do(Reload.Prepend("wait 0.5").Append("show").ToArray());
+                Assert.DoesNotContain("Banner", output);
+                Assert.DoesNotContain("error", output);
+            }
     }
 
     [Fact]

@@ -88,6 +88,18 @@ public class TrickTests
     }
 
     [Fact]
+    public void QuarterTurnLeftPassesAndTurningBackUprightClearsIt()
+    {
+        using Play p = At(21);
+        PL_Rotation turn = GameObject.Find("LV21(Clone)").GetComponent<PL_Rotation>();
+        p.Do("tilt -1 0 0", "wait 0.1");
+        Assert.True(turn.im90ccw);
+        p.Do("tilt 0 -1 0", "wait 0.1");
+        Assert.False(turn.im90ccw);
+        Assert.Contains("audio right", p.Do("wait 1"));
+    }
+
+    [Fact]
     public void SolutionCostsOneRewardedAd()
     {
         using (Play p = At(1))

@@ -27,7 +27,7 @@ namespace UnityEngine
         static object pendingScene;
         static readonly List<KeyValuePair<string, Action>> scenes = new List<KeyValuePair<string, Action>>();
         static readonly List<Coroutine> routines = new List<Coroutine>();
-        static readonly List<Tuple<MonoBehaviour, float, Action>> invokes = new List<Tuple<MonoBehaviour, float, Action>>();
+        static readonly List<Tuple<MonoBehaviour, float, string>> invokes = new List<Tuple<MonoBehaviour, float, string>>();
         static readonly Dictionary<string, MethodInfo> methods = new Dictionary<string, MethodInfo>();
 
         public static void Print(string line) { Out.WriteLine(line); }
@@ -267,7 +267,8 @@ namespace UnityEngine
             return frameCount > c.frame;
         }
 
-        internal static void Schedule(MonoBehaviour owner, float at, Action call) { invokes.Add(Tuple.Create(owner, at, call)); }
+        internal static void Schedule(MonoBehaviour owner, float at, string method) { invokes.Add(Tuple.Create(owner, at, method)); }
+        internal static void Unschedule(MonoBehaviour owner, string method) { invokes.RemoveAll(i => i.Item1 == owner && i.Item3 == method); }
 
         // ---- one frame ----
         public static void Frame()
@@ -283,11 +284,11 @@ namespace UnityEngine
             foreach (Behaviour b in live) if (!b.started && On(b)) { b.started = true; Call(b, "Start"); }
             foreach (Behaviour b in live) if (b.started && On(b)) Call(b, "Update");
             foreach (Coroutine c in routines.ToArray()) if (Ready(c, false)) Advance(c);
-            foreach (Tuple<MonoBehaviour, float, Action> inv in invokes.ToArray())
+            foreach (Tuple<MonoBehaviour, float, string> inv in invokes.ToArray())
             {
                 if (inv.Item2 > time) continue;
                 invokes.Remove(inv);
-                if (On(inv.Item1)) Safe(inv.Item3);
+                if (On(inv.Item1)) Safe(() => FindMethod(inv.Item1.GetType(), inv.Item3).Invoke(inv.Item1, null));
             }
             foreach (Coroutine c in routines.ToArray()) if (Ready(c, true)) Advance(c);
             routines.RemoveAll(c => c.done);

@@ -178,7 +178,7 @@ namespace UnityEngine
         public static ResourceRequest LoadAsync(string path) { return new ResourceRequest { asset = Load(path) }; }
     }
 
-    public class WWW : YieldInstruction
+    public class WWW : YieldInstruction, IDisposable
     {
         readonly int frame = Engine.frameCount;
         Texture2D image;
@@ -197,6 +197,7 @@ namespace UnityEngine
         }
 
         public bool isDone { get { return Engine.frameCount > frame; } }
+        public void Dispose() { bytes = null; image = null; }
         public string text { get { return bytes == null ? "" : System.Text.Encoding.UTF8.GetString(bytes); } }
 
         public Texture2D texture

@@ -122,8 +122,10 @@ namespace UnityEngine
 
         public void Invoke(string methodName, float time)
         {
-            Engine.Schedule(this, Time.time + time, () => Engine.FindMethod(GetType(), methodName).Invoke(this, null));
+            Engine.Schedule(this, Time.time + time, methodName);
         }
+
+        public void CancelInvoke(string methodName) { Engine.Unschedule(this, methodName); }
     }
 
     public class Transform : Component
