@@ -62,7 +62,7 @@ public class HomeControl : MonoBehaviour
         testTap++;
         if (testTap >= 7)
         {
-            MyUtils.UpdateSaveInt("GameProgress", 6);
+            MyUtils.UpdateSaveInt(MyUtils._ProgressOfGame, 6);
             MyUtils.replayScene();
         }
     }
