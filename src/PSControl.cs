@@ -348,7 +348,7 @@ public class PSControl : MonoBehaviour {
 
             for (int i = poolLength; i < _NeedAmount; i++) {
 
-                _NewPool[i] = Instantiate(thePRF) as GameObject;
+                _NewPool[i] = Instantiate(thePRF);
                 _NewPool[i].transform.SetParent(_EDTGrouping.transform, false);
 
             }

@@ -191,14 +191,13 @@ public class TrickControl : MonoBehaviour
         }
         else
         {///did not watch video yet, watch and rewarder play the solution
-            bool adRedy = Advertising.IsRewardedAdReady();
-            if (adRedy == true)
+            if (Advertising.IsRewardedAdReady())
             {
                 Advertising.ShowRewardedAd();
             }
             else
             {
-                NativeUI.AlertPopup thisPopup = NativeUI.Alert("Can not open solution", "No ads available. Pls try again later");
+                NativeUI.Alert("Can not open solution", "No ads available. Pls try again later");
             }
         }
 
