@@ -112,7 +112,7 @@ public class HMCocktail : MonoBehaviour
 
 
         correctPicks = new int[crrIDs.Length];
-        int cpc = 0;
+        int correctPickCount = 0;
         for (int g = 0; g < _OBack.Length; g++)
         {
             _OBack[g].color = _CLForBack[0];
@@ -125,8 +125,8 @@ public class HMCocktail : MonoBehaviour
             {
                 if (_OpIDs[g] == crrIDs[h])
                 {
-                    correctPicks[cpc] = g;
-                    cpc++;
+                    correctPicks[correctPickCount] = g;
+                    correctPickCount++;
                     MyUtils._DebugOnEditor("Correct Pick = " + g.ToString());
 
                     break;

@@ -26,7 +26,7 @@ public class PSControl : MonoBehaviour {
     public Image thePhoto;
 
     private float sForItem, sForSongName;
-    private string theNameOfSong, nameWSpace;
+    private string theNameOfSong, nameWithoutSpace;
     private GameObject[] _ItemNames, _ItemLetters, _PoolOfName, _PoolOfLetter, _PoolOfLine;
 
     public CanvasScaler cvScaler;
@@ -67,7 +67,7 @@ public class PSControl : MonoBehaviour {
         pickedCount = 0;
 
         theNameOfSong = _SongNames[currentStage];
-        nameWSpace = theNameOfSong.Replace(" ", string.Empty).ToUpper();
+        nameWithoutSpace = theNameOfSong.Replace(" ", string.Empty).ToUpper();
 
         if (currentStage == 5) {
             _MaxSongNameInLine = 9;
@@ -146,9 +146,9 @@ public class PSControl : MonoBehaviour {
 
     private void SetUpSongName() {
 
-        _PoolOfName = PrepareAPool(_PoolOfName, nameWSpace.Length, _PRFSongItem);
+        _PoolOfName = PrepareAPool(_PoolOfName, nameWithoutSpace.Length, _PRFSongItem);
 
-        _ItemNames = new GameObject[nameWSpace.Length];
+        _ItemNames = new GameObject[nameWithoutSpace.Length];
 
         int m = 0;
 
@@ -164,10 +164,10 @@ public class PSControl : MonoBehaviour {
 
         for (int i = 0; i < _ArrWords.Length; i++) {
 
-            GameObject kl = AnAvailablePoolItem(_PoolOfLine);
-            kl.transform.SetParent(_CTNSong.transform, false);
+            GameObject line = AnAvailablePoolItem(_PoolOfLine);
+            line.transform.SetParent(_CTNSong.transform, false);
             float lineW = _ArrWords[i].Length * sForSongName * 1.1f;
-            RectTransform rctLine = kl.GetComponent<RectTransform>();
+            RectTransform rctLine = line.GetComponent<RectTransform>();
             rctLine.sizeDelta = new Vector2(lineW, sForSongName * 1.1f);
             rctLine.anchoredPosition = new Vector2(0f, 0f - (i + 0.5f) * sForSongName * 1.1f);
 
@@ -180,7 +180,7 @@ public class PSControl : MonoBehaviour {
                 for (int k = 0; k < words[j].Length; k++) {
 
                     GameObject go = AnAvailablePoolItem(_PoolOfName);
-                    go.transform.SetParent(kl.transform, false);
+                    go.transform.SetParent(line.transform, false);
                     go.name = words[j].Substring(k, 1);
                     go.GetComponent<PSItem>().myCha.text = string.Empty;
                     go.GetComponent<PSItem>().pControl = this.GetComponent<PSControl>();
@@ -209,9 +209,9 @@ public class PSControl : MonoBehaviour {
 
     private void SetUpLetter() {
 
-        _PoolOfLetter = PrepareAPool(_PoolOfLetter, nameWSpace.Length, _PRFChaItem);
+        _PoolOfLetter = PrepareAPool(_PoolOfLetter, nameWithoutSpace.Length, _PRFChaItem);
 
-        _ItemLetters = new GameObject[nameWSpace.Length];
+        _ItemLetters = new GameObject[nameWithoutSpace.Length];
 
         int m = 0;
 
@@ -228,7 +228,7 @@ public class PSControl : MonoBehaviour {
         string[] NameInLetter = new string[_ItemLetters.Length];
         for (int i = 0; i < NameInLetter.Length; i++) {
 
-            NameInLetter[i] = nameWSpace.Substring(crInt[i], 1);
+            NameInLetter[i] = nameWithoutSpace.Substring(crInt[i], 1);
         }
 
 
@@ -248,10 +248,10 @@ public class PSControl : MonoBehaviour {
                 letNumber = _ItemLetters.Length - i * _MaxLetterInLine;
             }
 
-            GameObject kl = AnAvailablePoolItem(_PoolOfLine);
-            kl.transform.SetParent(_CTNCha.transform, false);
+            GameObject line = AnAvailablePoolItem(_PoolOfLine);
+            line.transform.SetParent(_CTNCha.transform, false);
             float lineW = letNumber * sForItem * 1.1f;
-            RectTransform rctLine = kl.GetComponent<RectTransform>();
+            RectTransform rctLine = line.GetComponent<RectTransform>();
             rctLine.sizeDelta = new Vector2(lineW, sForItem * 1.1f);
             rctLine.anchoredPosition = new Vector2(0f, 0f - (i + 0.5f) * sForItem * 1.1f);
 
@@ -260,7 +260,7 @@ public class PSControl : MonoBehaviour {
             for (int j = 0; j < letNumber; j++) {
 
                 GameObject go = AnAvailablePoolItem(_PoolOfLetter);
-                go.transform.SetParent(kl.transform, false);
+                go.transform.SetParent(line.transform, false);
                 go.GetComponent<PSItem>().pControl = this.GetComponent<PSControl>();
                 go.GetComponent<RectTransform>().sizeDelta = new Vector2(sForItem, sForItem);
                 go.GetComponent<RectTransform>().anchoredPosition = new Vector2(startX, 0f);
@@ -430,7 +430,7 @@ public class PSControl : MonoBehaviour {
 
             pickedCount++;
 
-            if (pickedCount >= nameWSpace.Length) {
+            if (pickedCount >= nameWithoutSpace.Length) {
                 CheckTheName();
             } else {
                 canTap = true;
@@ -450,7 +450,7 @@ public class PSControl : MonoBehaviour {
 
         }
 
-        if (finalRes == nameWSpace) {
+        if (finalRes == nameWithoutSpace) {
 
             GetComponent<AudioSource>().clip = sFX[1];
 
